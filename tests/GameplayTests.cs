@@ -42,10 +42,12 @@ public class GameplayTests
 		Scenes.Hit("PB_upper", "Car");
 		Assert.Equal(50, Controller_StaticValues.currentScore);
 		Assert.Equal(30, Controller_StaticValues.scorePromptValue);
+		Assert.True(Controller_StaticValues.showScorePrompt);
 		Run(1);
 		Scenes.Hit("Barrel", "Car");
 		Assert.Equal(60, Controller_StaticValues.currentScore);
 		Assert.Equal(10, Controller_StaticValues.scorePromptValue);
+		Assert.True(Controller_StaticValues.showScorePrompt);
 	}
 
 	[Fact]
