@@ -8,7 +8,7 @@ PlayerPrefs.DeleteAll();
 Scenes.Launch();
 gamelogic_engine engine = Scenes.First();
 Engine.Frame(0.5f);
-Console.WriteLine("First launch: privacy prompt shown " + engine.PrivacyPolicy_Prompt.activeSelf + ", level " + Application.loadedLevelName);
+Console.WriteLine("First launch: privacy prompt shown " + engine.PrivacyPolicy_Prompt.activeSelf + ", level " + (Application.loadedLevelName ?? "none"));
 engine.gameObject.SendMessage("Privacy_Accept_Btn");
 Console.WriteLine("Privacy accepted: level " + Application.loadedLevelName);
 
@@ -16,7 +16,7 @@ Scenes.Launch();
 engine = Scenes.First();
 MainPanelActivity.ctx.interval = 3;
 Engine.Frame(0.5f);
-Console.WriteLine("Second launch: privacy prompt shown " + engine.PrivacyPolicy_Prompt.activeSelf + ", level " + Application.loadedLevelName);
+Console.WriteLine("Second launch: privacy prompt shown " + engine.PrivacyPolicy_Prompt.activeSelf + ", level " + (Application.loadedLevelName ?? "none"));
 for (int i = 0; i < 3; i++)
 	Engine.Frame(0.5f);
 gamelogic_engine.show_fulladscounter = 3;
