@@ -84,11 +84,10 @@ public class Controller_Main : MonoBehaviour
 	private void UpdateSpeedMeter()
 	{
 		int tempSpeed=(int)Controller_StaticValues.carSpeed;
-			speedMeter.text=""+tempSpeed.ToString()+" mph";
+		speedMeter.text=tempSpeed+" mph";
 	}
 	private void UpdateGearMeter()
 	{
-		int tempSpeed=(int)Controller_StaticValues.carSpeed;
 		// Gears outside -1 to 5 show "0".
 		string gearText="0";
 		switch(Controller_StaticValues.carGear)
