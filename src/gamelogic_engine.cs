@@ -17,7 +17,7 @@ public class gamelogic_engine : MonoBehaviour {
 	public GameObject PrivacyPolicy_Prompt;
 
 	public static int fullAds_counter;
-	int temp;
+	int swipe_frame;
 
 	public static bool is_active_menu;
 	public static bool is_show_prompt;
@@ -193,22 +193,22 @@ public class gamelogic_engine : MonoBehaviour {
 		{
 			// Frames 0 to 29 show download_games and frames 30 to 51 show more_games; the counter
 			// then wraps after reaching 51, giving a 52-frame cycle.
-			if(temp>=30)
+			if(swipe_frame>=30)
 			{
 				games=more_games;
 				
 				
 			}
-			else if(temp<30)
+			else if(swipe_frame<30)
 			{
 
 				games=download_games;
 			}
-			if(temp>50)
+			if(swipe_frame>50)
 			{
-				temp=0;
+				swipe_frame=0;
 			}
-			temp++;
+			swipe_frame++;
 		}
 	}
 	void OnGUI()
