@@ -204,11 +204,11 @@ public class gamelogic_engine : MonoBehaviour {
 
 				games=download_games;
 			}
-			if(swipe_frame>50)
+			swipe_frame++;
+			if(swipe_frame>51)
 			{
 				swipe_frame=0;
 			}
-			swipe_frame++;
 		}
 	}
 	void OnGUI()

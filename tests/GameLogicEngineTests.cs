@@ -149,5 +149,7 @@ public class GameLogicEngineTests
 		Assert.Same(engine.more_games, engine.games);
 		Run(1);
 		Assert.Same(engine.download_games, engine.games);
+		Run(29);
+		Assert.Same(engine.download_games, engine.games);
 	}
 }
